@@ -1,0 +1,16 @@
+using ExitGames.Client.GUI;
+using UnityEngine;
+
+namespace ExitGames.Client.GUI
+{
+	public enum GizmoType
+	{
+		WireSphere,
+
+		Sphere,
+
+		WireCube,
+
+		Cube
+	}
+}

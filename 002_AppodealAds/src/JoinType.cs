@@ -1,0 +1,10 @@
+internal enum JoinType
+{
+	CreateRoom,
+
+	JoinRoom,
+
+	JoinRandomRoom,
+
+	JoinOrCreateRoom
+}

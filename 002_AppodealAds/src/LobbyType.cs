@@ -1,0 +1,8 @@
+public enum LobbyType : byte
+{
+	Default,
+
+	SqlLobby = 2,
+
+	AsyncRandomLobby = 3
+}

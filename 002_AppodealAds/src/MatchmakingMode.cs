@@ -1,0 +1,8 @@
+public enum MatchmakingMode : byte
+{
+	FillRoom,
+
+	SerialMatching,
+
+	RandomMatching
+}

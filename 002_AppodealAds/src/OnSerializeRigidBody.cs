@@ -1,0 +1,8 @@
+public enum OnSerializeRigidBody
+{
+	OnlyVelocity,
+
+	OnlyAngularVelocity,
+
+	All
+}

@@ -1,0 +1,15 @@
+using ExitGames.Client.GUI;
+using UnityEngine;
+
+public enum OnSerializeTransform
+{
+	OnlyPosition,
+
+	OnlyRotation,
+
+	OnlyScale,
+
+	PositionAndRotation,
+
+	All
+}

@@ -1,0 +1,13 @@
+using System;
+
+[Flags]
+public enum PropertyTypeFlag : byte
+{
+	None = 0,
+
+	Game = 1,
+
+	Actor = 2,
+
+	GameAndActor = 3
+}

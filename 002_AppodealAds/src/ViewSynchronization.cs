@@ -1,0 +1,7 @@
+public enum ViewSynchronization
+{
+	Off,
+	ReliableDeltaCompressed,
+	Unreliable,
+	UnreliableOnChange
+}
