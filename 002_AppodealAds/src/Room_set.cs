@@ -1,11 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
 using CodeStage.AntiCheat.ObscuredTypes;
-using Photon;
 using PlayFab.ClientModels;
 using PlayFab;
 using PlayFab.Json;
-using PlayFab.GroupsModels;
 
 public class Room_set : MonoBehaviour
 {

@@ -7,8 +7,6 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using PlayFab;
 using PlayFab.ClientModels;
 using PlayFab.Json;
-using PlayFab.GroupsModels;
-using SimpleJSON;
 
 public class level_block_manager : MonoBehaviour
 {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using CodeStage.AntiCheat.ObscuredTypes;
 
 public class money_tex : MonoBehaviour
 {
@@ -8,6 +9,6 @@ public class money_tex : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
-        tt.text = "Money: " + PlayerPrefs.GetInt("money");
+        tt.text = "Money: " + ObscuredPrefs.GetInt("money");
     }
 }
