@@ -75,8 +75,9 @@ namespace UnityEngine
             {
                 float m12 = 2 * (y * z - w * x), m02 = 2 * (x * z + w * y), m22 = 1 - 2 * (x * x + y * y);
                 float m10 = 2 * (x * y + w * z), m11 = 1 - 2 * (x * x + z * z), m20 = 2 * (x * z - w * y), m00 = 1 - 2 * (y * y + z * z);
-                float ax = (float)Math.Asin(Mathf.Clamp(-m12, -1, 1)), ay, az = 0;
-                if (Math.Abs(m12) < 0.9999f) { ay = (float)Math.Atan2(m02, m22); az = (float)Math.Atan2(m10, m11); }
+                double cos = Math.Sqrt(m02 * m02 + m22 * m22);
+                float ax = (float)Math.Atan2(-m12, cos), ay, az = 0;
+                if (cos > 1e-4) { ay = (float)Math.Atan2(m02, m22); az = (float)Math.Atan2(m10, m11); }
                 else ay = (float)Math.Atan2(-m20, m00);
                 float Deg(float r) => Mathf.Repeat((float)Math.Round(r * Mathf.Rad2Deg, 3), 360);
                 return new Vector3(Deg(ax), Deg(ay), Deg(az));
