@@ -173,7 +173,7 @@ public class craft : MonoBehaviour {
             if (!hit.collider.CompareTag("naz"))
             {
                 normvector = hit.collider.transform.position;
-                // Blocks are one unit wide, so half the face normal from the hit block's centre
+                // Blocks are half a unit wide, so half the face normal from the hit block's centre
                 // gives the neighbouring cell, e.g. centre (1,0,0) hit on +X gives (1.5,0,0).
                 normvector += hit.normal / 2;
                 // mobvector is minus twice that half normal, i.e. the unit vector pointing back
