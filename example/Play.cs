@@ -46,37 +46,44 @@ public static class Play
         float F(int i) => float.Parse(a[i], CultureInfo.InvariantCulture);
         string rest = string.Join(" ", a.Skip(2));
         int frames = 10;
-        switch (a[0])
+        try
         {
-            case "load": if (int.TryParse(a[1], out int n)) Application.LoadLevel(n); else Application.LoadLevel(a[1]); break;
-            case "wait": frames = (int)Math.Round(F(1) / Time.deltaTime); break;
-            case "type": GameObject.Find(a[1]).GetComponent<InputField>().text = rest; break;
-            case "toggle": GameObject.Find(a[1]).GetComponent<Toggle>().isOn = a[2] == "on"; break;
-            case "click": Click(a[1], a.Length > 2 ? rest : null); break;
-            case "open": Scenes.Named(a[1]).SetActive(true); break;
-            case "close": Scenes.Named(a[1]).SetActive(false); break;
-            case "device": Host.deviceId = a[1]; break;
-            case "master": PhotonNetwork.masterUnreachable = a[1] == "off"; break;
-            case "drag": Orbit(); Host.touch = new Vector2(F(1), F(2)); frames = 2; break;
-            case "scroll": Orbit(); Host.scroll = F(1); frames = 2; break;
-            case "aim":
-                Orbit(false);
-                Vector3 from = new Vector3(F(1), F(2), F(3)), d = (new Vector3(F(4), F(5), F(6)) - from).normalized;
-                Camera.main.transform.position = from;
-                Camera.main.transform.rotation = Quaternion.Euler(-(float)Math.Asin(d.y) * Mathf.Rad2Deg, (float)Math.Atan2(d.x, d.z) * Mathf.Rad2Deg, 0);
-                frames = 3;
-                break;
-            case "other":
-                var props = new Hashtable();
-                if (a.Length > 3) props["spawn"] = int.TryParse(a[3], out int slot) ? (object)slot : a[3];
-                Console.WriteLine(PhotonNetwork.OtherJoins(a[1], props, a[2]) ? "  " + a[1] + " joins " + a[2] : "  " + a[2] + " refuses " + a[1]);
-                break;
-            case "otherroom":
-                var options = new RoomOptions { MaxPlayers = 6, CustomRoomPropertiesForLobby = new[] { "mp", "gm", "gs" } };
-                options.CustomRoomProperties = new Hashtable { { "mp", int.Parse(a[3]) }, { "gm", a[4] }, { "gs", "Lobby" } };
-                PhotonNetwork.OtherJoins(a[1], new Hashtable { { "spawn", 0 } }, a[2], options, "1.3");
-                break;
-            default: Console.WriteLine("  unknown command"); frames = 0; break;
+            switch (a[0])
+            {
+                case "load": if (int.TryParse(a[1], out int n)) Application.LoadLevel(n); else Application.LoadLevel(a[1]); break;
+                case "wait": frames = (int)Math.Round(F(1) / Time.deltaTime); break;
+                case "type": GameObject.Find(a[1]).GetComponent<InputField>().text = rest; break;
+                case "toggle": GameObject.Find(a[1]).GetComponent<Toggle>().isOn = a[2] == "on"; break;
+                case "click": Click(a[1], a.Length > 2 ? rest : null); break;
+                case "open": Scenes.Named(a[1]).SetActive(true); break;
+                case "close": Scenes.Named(a[1]).SetActive(false); break;
+                case "device": Host.deviceId = a[1]; break;
+                case "master": PhotonNetwork.masterUnreachable = a[1] == "off"; break;
+                case "drag": Orbit(); Host.touch = new Vector2(F(1), F(2)); frames = 2; break;
+                case "scroll": Orbit(); Host.scroll = F(1); frames = 2; break;
+                case "aim":
+                    Orbit(false);
+                    Vector3 from = new Vector3(F(1), F(2), F(3)), d = (new Vector3(F(4), F(5), F(6)) - from).normalized;
+                    Camera.main.transform.position = from;
+                    Camera.main.transform.rotation = Quaternion.Euler(-(float)Math.Asin(d.y) * Mathf.Rad2Deg, (float)Math.Atan2(d.x, d.z) * Mathf.Rad2Deg, 0);
+                    frames = 3;
+                    break;
+                case "other":
+                    var props = new Hashtable();
+                    if (a.Length > 3) props["spawn"] = int.TryParse(a[3], out int slot) ? (object)slot : a[3];
+                    Console.WriteLine(PhotonNetwork.OtherJoins(a[1], props, a[2]) ? "  " + a[1] + " joins " + a[2] : "  " + a[2] + " refuses " + a[1]);
+                    break;
+                case "otherroom":
+                    var options = new RoomOptions { MaxPlayers = 6, CustomRoomPropertiesForLobby = new[] { "mp", "gm", "gs" } };
+                    options.CustomRoomProperties = new Hashtable { { "mp", int.Parse(a[3]) }, { "gm", a[4] }, { "gs", "Lobby" } };
+                    PhotonNetwork.OtherJoins(a[1], new Hashtable { { "spawn", 0 } }, a[2], options, "1.3");
+                    break;
+                default: Console.WriteLine("  unknown command"); frames = 0; break;
+            }
+        }
+        catch (Exception e) when (e is NullReferenceException || e is InvalidOperationException || e is KeyNotFoundException || e is FormatException || e is IndexOutOfRangeException)
+        {
+            Console.WriteLine("  not on screen or not understood");
         }
         Frames(frames);
     }

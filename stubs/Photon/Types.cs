@@ -76,7 +76,6 @@ public class PunRPC : Attribute { }
 public struct PhotonMessageInfo
 {
     public PhotonPlayer sender;
-    public PhotonView photonView;
 }
 
 public class PhotonStream { }
@@ -93,7 +92,7 @@ public class PhotonView : UnityEngine.MonoBehaviour
     {
         if (target == PhotonTargets.Others || target == PhotonTargets.OthersBuffered || target == PhotonTargets.MasterClient && !PhotonNetwork.isMasterClient)
             return;
-        var info = new PhotonMessageInfo { sender = PhotonNetwork.player, photonView = this };
+        var info = new PhotonMessageInfo { sender = PhotonNetwork.player };
         foreach (UnityEngine.MonoBehaviour m in gameObject.GetComponents<UnityEngine.MonoBehaviour>())
         {
             MethodInfo rpc = m.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);

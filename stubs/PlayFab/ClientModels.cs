@@ -21,7 +21,7 @@ namespace PlayFab.ClientModels
     public class UserAccountInfo { public UserTitleInfo TitleInfo; }
     public class UserTitleInfo { public string DisplayName; }
     public class UpdateUserTitleDisplayNameRequest { public string DisplayName; }
-    public class UpdateUserTitleDisplayNameResult { public string DisplayName; }
+    public class UpdateUserTitleDisplayNameResult { }
     public class StartPurchaseRequest { public string CatalogVersion; public List<ItemPurchaseRequest> Items; }
     public class ItemPurchaseRequest { public string ItemId; public uint Quantity; }
     public class StartPurchaseResult { public string OrderId; public List<PaymentOption> PaymentOptions; }

@@ -94,7 +94,7 @@ namespace PlayFab
             if ((name.Length < 3 || name.Length > 25))
                 throw new PlayFabException("InvalidParams", "The display name must be 3 to 25 characters long");
             Me.DisplayName = name;
-            return new UpdateUserTitleDisplayNameResult { DisplayName = name };
+            return new UpdateUserTitleDisplayNameResult();
         }, ok, fail);
 
         public static void PurchaseItem(PurchaseItemRequest request, Action<PurchaseItemResult> ok, Action<PlayFabError> fail) => Answer(() =>

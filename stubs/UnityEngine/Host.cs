@@ -147,7 +147,7 @@ namespace UnityEngine
             if (m == null) return null;
             object result = null;
             Guard(() => result = m.Invoke(c, args));
-            if (result is IEnumerator e && c is MonoBehaviour mb) Start(mb, e);
+            if (result is IEnumerator e && c is MonoBehaviour mb) Step(mb, e);
             return result;
         }
 
@@ -159,9 +159,7 @@ namespace UnityEngine
             catch (Exception e) { Debug.LogError(e); }
         }
 
-        internal static void Start(MonoBehaviour owner, IEnumerator it) => Step(owner, it);
-
-        static void Step(MonoBehaviour owner, IEnumerator it)
+        internal static void Step(MonoBehaviour owner, IEnumerator it)
         {
             bool more = false;
             Guard(() => more = it.MoveNext());

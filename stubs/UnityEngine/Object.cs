@@ -119,7 +119,6 @@ namespace UnityEngine
         public Transform transform { get; }
         public GameObject gameObject => this;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -167,7 +166,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public bool CompareTag(string t) => gameObject.tag == t;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
@@ -186,7 +184,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken, started;
-        public void StartCoroutine(IEnumerator routine) => Host.Start(this, routine);
+        public void StartCoroutine(IEnumerator routine) => Host.Step(this, routine);
         public static void print(object message) => Debug.Log(message);
     }
 
@@ -216,7 +214,7 @@ namespace UnityEngine
             set => localRotation = up == null ? value : Quaternion.Inverse(up.rotation) * value;
         }
 
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+        public Vector3 eulerAngles => rotation.eulerAngles;
         public Transform parent { get => up; set => SetParent(value, true); }
 
         public void SetParent(Transform p, bool keepWorld)

@@ -45,7 +45,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public Vector3 point, normal;
-        public float distance;
     }
 
     public static class Physics
@@ -84,7 +83,7 @@ namespace UnityEngine
                 if (miss || near > far || near < 0 || near > best) continue;
                 best = near;
                 Vector3 n = new Vector3(axis == 0 ? sign : 0, axis == 1 ? sign : 0, axis == 2 ? sign : 0);
-                hit = new RaycastHit { collider = b, distance = near, point = ray.origin + ray.direction * near, normal = b.transform.rotation * n };
+                hit = new RaycastHit { collider = b, point = ray.origin + ray.direction * near, normal = b.transform.rotation * n };
             }
             return hit.collider != null;
         }
