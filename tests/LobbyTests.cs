@@ -5,14 +5,11 @@ using PlayFab;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static OnScreen;
 
 /// <summary>Jobs 14, 15, 18 and 21 to 27: the menu, the lobby and a map, run through the example.</summary>
 public class LobbyTests
 {
-    static PlayFabService.Account Account => PlayFabService.Player(Host.deviceId);
-    static bool Shown(string name) => GameObject.Find(name) != null;
-    static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
-    static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
 
     static void Menu()
     {

@@ -5,15 +5,13 @@ using PlayFab.ClientModels;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static OnScreen;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Jobs 1 to 5: the start scene, run through the example as a player would.</summary>
 public class StartTests
 {
-    static PlayFabService.Account Account => PlayFabService.Player(Host.deviceId);
-    static bool Shown(string name) => GameObject.Find(name) != null;
-    static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
 
     [Fact]
     public void First_launch_makes_an_account_reads_prices_and_opens_the_name_panel()

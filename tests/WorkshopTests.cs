@@ -6,13 +6,11 @@ using PlayFab;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static OnScreen;
 
 /// <summary>Jobs 6 to 13, 16, 17, 19 and 20: the workshop scene "DevMap", run through the example.</summary>
 public class WorkshopTests
 {
-    static PlayFabService.Account Account => PlayFabService.Player(Host.deviceId);
-    static bool Shown(string name) => GameObject.Find(name) != null;
-    static string Text(string name) => GameObject.Find(name).GetComponent<Text>().text;
     static string[] Parts => GameObject.FindGameObjectsWithTag("Block").Select(g => g.transform.position.ToString()).OrderBy(p => p).ToArray();
     static GameObject PartAt(float x, float y, float z) =>
         GameObject.FindGameObjectsWithTag("Block").Single(g => (g.transform.position - new Vector3(x, y, z)).magnitude < 0.01f);
@@ -23,16 +21,6 @@ public class WorkshopTests
         Play.Start();
         Play.Do(start.Split('|'));
         Play.Do("load DevMap");
-    }
-
-    public static string Log(params string[] commands)
-    {
-        TextWriter screen = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        try { Play.Do(commands); }
-        finally { Console.SetOut(screen); }
-        return log.ToString();
     }
 
     [Fact]
@@ -129,7 +117,7 @@ public class WorkshopTests
         Play.Do("click part 12", "aim 0.5 2 0 0.5 0 0", "click mob");
         Assert.Contains("has not taken the payment", Log("click buy_5"));
         Assert.Empty(Account.Inventory);
-        Host.Send(UnityEngine.Object.FindObjectOfType<koll_block>(), "buy_blocks_count");
+        Host.Send(Find<koll_block>(), "buy_blocks_count");
         PlayFabService.Orders.Values.Last().Paid = true;
         Play.Frames(3);
         Assert.Equal(5, Account.Inventory.Single(i => i.ItemId == "block_12").RemainingUses);
@@ -199,7 +187,7 @@ public class WorkshopTests
     public void The_hover_height_moves_in_steps_within_its_bounds()
     {
         Workshop();
-        visot v = UnityEngine.Object.FindObjectOfType<visot>();
+        visot v = Find<visot>();
         Play.Do("click height 1");
         Assert.Equal(0.5f, v.visota, 3);
         Play.Do("wait 100");
@@ -214,6 +202,6 @@ public class WorkshopTests
     {
         Workshop();
         Play.Do("type stats_hp_0 9", "click save_stats");
-        Assert.Equal("9#10;3#20;4#30;", UnityEngine.Object.FindObjectOfType<Block_set>().infomas);
+        Assert.Equal("9#10;3#20;4#30;", Find<Block_set>().infomas);
     }
 }
