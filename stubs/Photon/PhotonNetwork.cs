@@ -52,13 +52,8 @@ public static class PhotonNetwork
     {
         version = gameVersion;
         connectionStateDetailed = ClientState.ConnectingToNameServer;
-        Host.Later(() =>
-        {
-            if (connectionStateDetailed != ClientState.ConnectingToNameServer) return;
-            connectionStateDetailed = ClientState.ConnectedToNameServer;
-            Host.Broadcast("OnConnectedToPhoton");
-            if (!masterUnreachable) Later(ClientState.ConnectedToNameServer, ClientState.ConnectedToMaster, "OnConnectedToMaster");
-        });
+        Later(ClientState.ConnectingToNameServer, ClientState.ConnectedToNameServer, "OnConnectedToPhoton");
+        Host.Later(() => { if (!masterUnreachable) Later(ClientState.ConnectedToNameServer, ClientState.ConnectedToMaster, "OnConnectedToMaster"); });
         return true;
     }
 
