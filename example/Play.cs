@@ -59,6 +59,10 @@ public static class Play
                 case "close": Scenes.Named(a[1]).SetActive(false); break;
                 case "device": Host.deviceId = a[1]; break;
                 case "master": PhotonNetwork.masterUnreachable = a[1] == "off"; break;
+                case "service":
+                    PlayFab.PlayFabService.Unreachable.Clear();
+                    if (a[1] == "off") PlayFab.PlayFabService.Unreachable.UnionWith(a.Length > 2 ? a.Skip(2) : new[] { "all" });
+                    break;
                 case "drag": Orbit(); Host.touch = new Vector2(F(1), F(2)); frames = 2; break;
                 case "scroll": Orbit(); Host.scroll = F(1); frames = 2; break;
                 case "aim":

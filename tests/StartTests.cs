@@ -50,6 +50,22 @@ public class StartTests
     }
 
     [Fact]
+    public void A_failed_login_catalogue_or_car_save_shows_the_service_error()
+    {
+        foreach (string call in new[] { "LoginWithAndroidDeviceID", "GetCatalogItems" })
+        {
+            Play.Start();
+            PlayFabService.Unreachable.Add(call);
+            Play.Do("load 0");
+            Assert.Contains("reach", Text("error"));
+        }
+        Play.Start();
+        PlayFabService.Unreachable.Add("UpdateUserData");
+        Play.Do("click car 1");
+        Assert.Contains("reach", Text("error"));
+    }
+
+    [Fact]
     public void A_returning_player_goes_to_the_menu_with_the_ad_flag_and_levels_from_the_service()
     {
         Play.Start();

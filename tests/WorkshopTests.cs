@@ -184,6 +184,21 @@ public class WorkshopTests
     }
 
     [Fact]
+    public void A_failed_upgrade_call_hides_the_loading_panel()
+    {
+        Workshop();
+        Play.Do("open upgrades");
+        foreach (string call in new[] { "GetPlayerCombinedInfo", "ExecuteCloudScript" })
+        {
+            PlayFabService.Unreachable.Clear();
+            PlayFabService.Unreachable.Add(call);
+            Play.Do("click upgrade");
+            Assert.False(Shown("loading"));
+            Assert.Equal(0, block_manager.instance.blocks_lvl[0].lvl);
+        }
+    }
+
+    [Fact]
     public void The_hover_height_moves_in_steps_within_its_bounds()
     {
         Workshop();

@@ -163,6 +163,7 @@ public class level_block_manager : MonoBehaviour
             loading.SetActive(false);
         }, error => { // Error handling
             Debug.Log(error.ErrorMessage);
+            loading.SetActive(false);
         }
        );
     }
@@ -202,6 +203,7 @@ public class level_block_manager : MonoBehaviour
             prokach(balans, map, Type_block[type_num].Type_block, "TP", type_num);
         }, error => { // Error handling
             Debug.Log(error.ErrorMessage);
+            loading.SetActive(false);
         }
         );
     }

@@ -41,7 +41,7 @@ public class perv : MonoBehaviour {
         PlayFabClientAPI.LoginWithAndroidDeviceID(request, result => 
         {
             prise(result);
-        }, error => Debug.Log(error.Error + " : " + error.ErrorMessage));
+        }, error => { Debug.Log(error.Error + " : " + error.ErrorMessage); StartCoroutine(wait(error.ErrorMessage)); });
 
 
     }
@@ -68,7 +68,7 @@ public class perv : MonoBehaviour {
             }
             // Only continues once the catalog has arrived.
             GetDataFromPlayfab(a);
-        }, error => { Debug.Log(error.ErrorMessage); });
+        }, error => { Debug.Log(error.ErrorMessage); StartCoroutine(wait(error.ErrorMessage)); });
     }
     private void GetDataFromPlay()
     {
@@ -263,7 +263,7 @@ public class perv : MonoBehaviour {
                 GetPlayerItems();
                 viborre.SetActive(false);
             },
-            error => Debug.Log(error.ErrorMessage));
+            error => { Debug.Log(error.ErrorMessage); StartCoroutine(wait(error.ErrorMessage)); });
         // These lines run straight away and don't wait for the update reply.
         ObscuredPrefs.Save();
         PlayerPrefs.SetFloat("set_cam", 1f);

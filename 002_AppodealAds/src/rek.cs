@@ -13,7 +13,7 @@ public class rek : MonoBehaviour
         {
             app = FindObjectOfType<ReklamaVC>();
         }
-        if (inst)
+        if (inst && app != null)
         {
             app.inster();
         }
@@ -21,7 +21,7 @@ public class rek : MonoBehaviour
 
     void Update()
     {
-        if(but != null)
+        if(but != null && app != null)
         but.SetActive(app.zag());
     }
 

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using PlayFab.ClientModels;
 using PlayFab.Json;
 using UnityEngine;
@@ -28,13 +29,15 @@ namespace PlayFab
     {
         static PlayFabService.Account Me => PlayFabService.current;
 
-        /// <summary>Every call but the login fails before a login.</summary>
-        static void Answer<T>(Func<T> work, Action<T> ok, Action<PlayFabError> fail, bool login = true)
+        /// <summary>Every call but the login fails before a login, and an unreachable call always.</summary>
+        static void Answer<T>(Func<T> work, Action<T> ok, Action<PlayFabError> fail, bool login = true, [CallerMemberName] string call = null)
         {
             T result = default;
             PlayFabError error = null;
             try
             {
+                if (PlayFabService.Unreachable.Contains(call) || PlayFabService.Unreachable.Contains("all"))
+                    throw new PlayFabException("ServiceUnavailable", "Could not reach the service");
                 if (login && Me == null) throw new PlayFabException("NotLoggedIn", "You must log in before calling this method");
                 result = work();
             }

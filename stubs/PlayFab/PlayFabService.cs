@@ -30,6 +30,8 @@ namespace PlayFab
         internal static int orderCount;
         public static Dictionary<string, int> StartingCurrency = new Dictionary<string, int>();
         public static Dictionary<string, Order> Orders = new Dictionary<string, Order>();
+        /// <summary>Client calls that fail as if the network were down ("all" for every call).</summary>
+        public static HashSet<string> Unreachable = new HashSet<string>();
 
         public static void AddItem(string itemId, int price, int uses) => catalog[itemId] = (price, uses);
 
@@ -43,7 +45,7 @@ namespace PlayFab
 
         public static void Reset()
         {
-            catalog.Clear(); players.Clear(); StartingCurrency.Clear(); Orders.Clear();
+            catalog.Clear(); players.Clear(); StartingCurrency.Clear(); Orders.Clear(); Unreachable.Clear();
             current = null;
             orderCount = 0;
         }
