@@ -61,7 +61,7 @@ public static class Play
                 case "master": PhotonNetwork.masterUnreachable = a[1] == "off"; break;
                 case "service":
                     PlayFab.PlayFabService.Unreachable.Clear();
-                    if (a[1] == "off") PlayFab.PlayFabService.Unreachable.UnionWith(a.Length > 2 ? a.Skip(2) : new[] { "all" });
+                    if (a[1] == "off") PlayFab.PlayFabService.Unreachable.UnionWith(a.Skip(2));
                     break;
                 case "drag": Orbit(); Host.touch = new Vector2(F(1), F(2)); frames = 2; break;
                 case "scroll": Orbit(); Host.scroll = F(1); frames = 2; break;

@@ -36,7 +36,7 @@ namespace PlayFab
             PlayFabError error = null;
             try
             {
-                if (PlayFabService.Unreachable.Contains(call) || PlayFabService.Unreachable.Contains("all"))
+                if (PlayFabService.Unreachable.Contains(call))
                     throw new PlayFabException("ServiceUnavailable", "Could not reach the service");
                 if (login && Me == null) throw new PlayFabException("NotLoggedIn", "You must log in before calling this method");
                 result = work();

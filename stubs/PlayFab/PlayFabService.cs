@@ -30,7 +30,7 @@ namespace PlayFab
         internal static int orderCount;
         public static Dictionary<string, int> StartingCurrency = new Dictionary<string, int>();
         public static Dictionary<string, Order> Orders = new Dictionary<string, Order>();
-        /// <summary>Client calls that fail as if the network were down ("all" for every call).</summary>
+        /// <summary>Client calls that fail as if the network were down.</summary>
         public static HashSet<string> Unreachable = new HashSet<string>();
 
         public static void AddItem(string itemId, int price, int uses) => catalog[itemId] = (price, uses);
