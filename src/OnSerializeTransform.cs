@@ -1,4 +1,3 @@
-using ExitGames.Client.GUI;
 using UnityEngine;
 
 public enum OnSerializeTransform

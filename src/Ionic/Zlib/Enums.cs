@@ -1,5 +1,3 @@
-using Ionic.Zlib;
-
 namespace Ionic.Zlib
 {
 	public enum CompressionMode
