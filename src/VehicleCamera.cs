@@ -1,8 +1,8 @@
 using System;
 using UnityEngine;
 
-[global::System.Serializable]
-public partial class VehicleCamera : global::UnityEngine.MonoBehaviour
+[Serializable]
+public partial class VehicleCamera : MonoBehaviour
 {
 	public VehicleCamera()
 	{
@@ -17,47 +17,46 @@ public partial class VehicleCamera : global::UnityEngine.MonoBehaviour
 		zoomRate = 1;
 		rotationDampening = 3f;
 		theta2 = 0.5f;
-		fwd = default(UnityEngine.Vector3);
-		rightVector = default(UnityEngine.Vector3);
-		upVector = default(UnityEngine.Vector3);
-		movingVector = default(UnityEngine.Vector3);
-		collisionVector = default(UnityEngine.Vector3);
-		posit = default(UnityEngine.Vector2);
+		fwd = default(Vector3);
+		rightVector = default(Vector3);
+		upVector = default(Vector3);
+		movingVector = default(Vector3);
+		collisionVector = default(Vector3);
+		posit = default(Vector2);
 	}
 
-	public virtual void Start()
+	public void Start()
 	{
 		myTransform = transform;
-		UnityEngine.Vector3 eulerAngles = myTransform.eulerAngles;
+		Vector3 eulerAngles = myTransform.eulerAngles;
 		x = eulerAngles.y;
 		y = eulerAngles.x;
 		// Freezing rotation stops physics from turning the camera against the rotation set here.
-		if ((bool)GetComponent<UnityEngine.Rigidbody>())
+		if (GetComponent<Rigidbody>())
 		{
-			GetComponent<UnityEngine.Rigidbody>().freezeRotation = true;
+			GetComponent<Rigidbody>().freezeRotation = true;
 		}
 	}
 
-	public virtual void Vets(bool jj)
+	public void Vets(bool dragging)
 	{
-		drag = jj;
+		drag = dragging;
 	}
 
-	public virtual void cam()
+	public void cam()
 	{
 		prevButtonRight = !prevButtonRight;
 	}
 
-	public virtual void LateUpdate()
+	public void LateUpdate()
 	{
 		if (!target)
 		{
 			return;
 		}
-		if (UnityEngine.Input.touchCount > 0)
+		if (Input.touchCount > 0)
 		{
-			Touch touch = UnityEngine.Input.GetTouch(0);
-			posit = touch.deltaPosition;
+			posit = Input.GetTouch(0).deltaPosition;
 			// Any touch cancels the swing-back mode toggled by cam(), so dragging always wins.
 			prevButtonRight = false;
 			x += posit.x * xSpeed * 0.02f;
@@ -65,21 +64,19 @@ public partial class VehicleCamera : global::UnityEngine.MonoBehaviour
 		}
 		if (prevButtonRight)
 		{
-			float num = target.eulerAngles.y;
-			float current = myTransform.eulerAngles.y;
 			// This eases from the camera's actual yaw toward the target's yaw each frame,
 			// overwriting any drag value in x.
-			x = UnityEngine.Mathf.LerpAngle(current, num, rotationDampening * UnityEngine.Time.deltaTime);
+			x = Mathf.LerpAngle(myTransform.eulerAngles.y, target.eulerAngles.y, rotationDampening * Time.deltaTime);
 		}
 		// Zoom is proportional to the current distance, so steps feel even at any range: at
 		// distance 10 with a wheel value of 0.1 and zoomRate 1, the camera moves 1 unit closer.
-		distance -= UnityEngine.Input.GetAxis("Mouse ScrollWheel") * zoomRate * UnityEngine.Mathf.Abs(distance);
-		distance = UnityEngine.Mathf.Clamp(distance, minDistance, maxDistance);
+		distance -= Input.GetAxis("Mouse ScrollWheel") * zoomRate * Mathf.Abs(distance);
+		distance = Mathf.Clamp(distance, minDistance, maxDistance);
 		y = ClampAngle(y, yMinLimit, yMaxLimit);
-		UnityEngine.Quaternion quaternion = UnityEngine.Quaternion.Euler(y, x, 0f);
-		UnityEngine.Vector3 vector = new UnityEngine.Vector3(0f, 0f - targetHeight, 0f) - quaternion * UnityEngine.Vector3.right * targetRight;
-		myTransform.rotation = quaternion;
-		myTransform.position = target.position - (quaternion * UnityEngine.Vector3.forward * (distance - distmod) + vector);
+		Quaternion rotation = Quaternion.Euler(y, x, 0f);
+		Vector3 offset = new Vector3(0f, -targetHeight, 0f) - rotation * Vector3.right * targetRight;
+		myTransform.rotation = rotation;
+		myTransform.position = target.position - (rotation * Vector3.forward * (distance - distmod) + offset);
 	}
 
 	public static float ClampAngle(float angle, float min, float max)
@@ -94,6 +91,6 @@ public partial class VehicleCamera : global::UnityEngine.MonoBehaviour
 		{
 			angle -= 360f;
 		}
-		return UnityEngine.Mathf.Clamp(angle, min, max);
+		return Mathf.Clamp(angle, min, max);
 	}
 }
