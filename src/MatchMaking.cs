@@ -138,7 +138,7 @@ public class MatchMaking : Photon.PunBehaviour {
         Debug.Log(ro.Length);
         foreach (RoomInfo room in ro)
         {
-            GameObject item = Instantiate(list_obj) as GameObject;
+            GameObject item = Instantiate(list_obj);
             item.transform.parent = list;
             item.transform.localScale = new Vector3(1, 1, 1);
             Room_set level_info = item.GetComponent<Room_set>();

@@ -62,7 +62,7 @@ public class craft : MonoBehaviour {
        }
         for (int i =0; i< bm.blocks.Count; i++)
         {
-            GameObject prerej = Instantiate(bm.blocks[i].block_dev, insttt1.transform.position, insttt1.transform.rotation) as GameObject;
+            GameObject prerej = Instantiate(bm.blocks[i].block_dev, insttt1.transform.position, insttt1.transform.rotation);
             if (bm.blocks[i].opt != block_manager.OPTIONS.Wheel_upr & 
                 bm.blocks[i].opt != block_manager.OPTIONS.Wheel &
                 bm.blocks[i].opt != block_manager.OPTIONS.Gun_plazma 
@@ -268,7 +268,7 @@ public class craft : MonoBehaviour {
             }
             if (plus)
             {
-                GameObject a1 = Instantiate(bm.blocks[CurrentBlock].block_dev, normvector, insttt1.transform.rotation) as GameObject;
+                GameObject a1 = Instantiate(bm.blocks[CurrentBlock].block_dev, normvector, insttt1.transform.rotation);
                 if (bm.blocks[CurrentBlock].opt == block_manager.OPTIONS.Block_cvet)
                 {
                     a1.GetComponent<Renderer>().material = cveta[cvet_block];
@@ -360,7 +360,7 @@ public class craft : MonoBehaviour {
             Vector3 pos = new Vector3(float.Parse(props[0]), float.Parse(props[1]), float.Parse(props[2]));
             CurrentBlock = int.Parse(props[3]);
             Vector3 rot = new Vector3(float.Parse(props[4]), float.Parse(props[5]), float.Parse(props[6]));
-            GameObject l = Instantiate(bm.blocks[CurrentBlock].block_dev, pos, Quaternion.Euler(rot)) as GameObject;
+            GameObject l = Instantiate(bm.blocks[CurrentBlock].block_dev, pos, Quaternion.Euler(rot));
             if (bm.blocks[CurrentBlock].opt == block_manager.OPTIONS.Block_cvet)
             {
                 l.GetComponent<Renderer>().material = cveta[int.Parse(props[7])];

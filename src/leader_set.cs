@@ -24,7 +24,7 @@ public class leader_set : MonoBehaviour
         Player_info.name.text = string.Empty;
         Player_info.value.text = string.Empty;
 
-        PlayFab.ClientModels.GetPlayerStatisticsRequest request = new PlayFab.ClientModels.GetPlayerStatisticsRequest
+        GetPlayerStatisticsRequest request = new GetPlayerStatisticsRequest
         {
             StatisticNames = new List<string> { "Kills" },
         };
@@ -72,7 +72,7 @@ public class leader_set : MonoBehaviour
                 Debug.Log("  " + eachEntry.DisplayName + " == " + eachEntry.StatValue);
 
 
-                GameObject item2 = Instantiate(items) as GameObject;
+                GameObject item2 = Instantiate(items);
                 item2.transform.parent = list;
                 item2.transform.localScale = new Vector3(1, 1, 1);
                 Leader_info level_info = item2.GetComponent<Leader_info>();

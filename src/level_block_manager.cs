@@ -132,7 +132,7 @@ public class level_block_manager : MonoBehaviour
 
     void prokach(int balans, int lvl, string B_type, string valut, int type_n)
     {
-        PlayFab.ClientModels.ExecuteCloudScriptRequest request = new PlayFab.ClientModels.ExecuteCloudScriptRequest()
+        ExecuteCloudScriptRequest request = new ExecuteCloudScriptRequest()
         {
             FunctionName = "prok_block",
             FunctionParameter = new { valut = valut, Type_block = B_type, balance = balans.ToString(), lvl = 1 + lvl },
@@ -184,7 +184,7 @@ public class level_block_manager : MonoBehaviour
         {
             int balans;
             result.InfoResultPayload.UserVirtualCurrency.TryGetValue("TP", out balans);
-            PlayFab.ClientModels.UserDataRecord tek_block;
+            UserDataRecord tek_block;
             result.InfoResultPayload.UserData.TryGetValue(Type_block[type_num].Type_block, out tek_block);
             int map;
             if (tek_block != null)

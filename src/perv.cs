@@ -182,8 +182,8 @@ public class perv : MonoBehaviour {
 
                 }
                 // Both the VC and TP currencies must be in the reply.
-                ObscuredPrefs.SetInt("money", int.Parse(result.VirtualCurrency["VC"].ToString()));
-                ObscuredPrefs.SetInt("tp", int.Parse(result.VirtualCurrency["TP"].ToString()));
+                ObscuredPrefs.SetInt("money", result.VirtualCurrency["VC"]);
+                ObscuredPrefs.SetInt("tp", result.VirtualCurrency["TP"]);
                 // User data is read after the inventory, so the chain still ends at the scene
                 // load.
                 getuserdata();
