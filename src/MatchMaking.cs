@@ -64,11 +64,11 @@ public class MatchMaking : Photon.PunBehaviour {
     void FixedUpdate () {
         if (PhotonNetwork.connectionStateDetailed.ToString() == "ConnectedToNameServer")
         {
-            StartCoroutine(AudioPlay());
+            StartCoroutine(check_name_server());
             
         }
     }
-    IEnumerator AudioPlay()
+    IEnumerator check_name_server()
     {
         yield return new WaitForSeconds(1.5f);
         if (PhotonNetwork.connectionStateDetailed.ToString() == "ConnectedToNameServer")
@@ -141,16 +141,16 @@ public class MatchMaking : Photon.PunBehaviour {
             GameObject item = Instantiate(list_obj);
             item.transform.parent = list;
             item.transform.localScale = new Vector3(1, 1, 1);
-            Room_set level_info = item.GetComponent<Room_set>();
+            Room_set room_info = item.GetComponent<Room_set>();
             int map;
             // A map index that is not an int or is out of range leaves the map text unchanged.
             if (index_of(room.customProperties["mp"], Level_name.Length, out map))
-                level_info.Map.text = Level_name[map];
+                room_info.Map.text = Level_name[map];
             if (room.customProperties["gm"] != null)
-                level_info.Rezhim.text = (string)room.customProperties["gm"];
-            level_info.player_onl.text = room.playerCount.ToString() + "/" + room.maxPlayers.ToString();
-            level_info.RoomName.text = room.name;
-            level_info.mm = this;
+                room_info.Rezhim.text = (string)room.customProperties["gm"];
+            room_info.player_onl.text = room.playerCount.ToString() + "/" + room.maxPlayers.ToString();
+            room_info.RoomName.text = room.name;
+            room_info.mm = this;
         }
     }
     void OnPhotonRandomJoinFailed()
@@ -175,7 +175,7 @@ public class MatchMaking : Photon.PunBehaviour {
         // fails.
         PhotonNetwork.CreateRoom(inpu.text, roomOptions, null);
     }
-    void SetCustomProperties(PhotonPlayer player, int position)
+    void set_spawn(PhotonPlayer player, int position)
     {
         Hashtable customProps = new Hashtable() { { "spawn", position } };
         player.SetCustomProperties(customProps);
@@ -197,7 +197,7 @@ public class MatchMaking : Photon.PunBehaviour {
     {
         
     }
-    void OnPhotonPlayerDisconnected(PhotonPlayer disconnetedPlayer)
+    void OnPhotonPlayerDisconnected(PhotonPlayer disconnectedPlayer)
     {
         
     }
@@ -280,32 +280,32 @@ public class MatchMaking : Photon.PunBehaviour {
                 players_ui[num].yes = true;
             Debug.Log(player.NickName);
         }
-        int num2 = 0;
-        bool power = false;
+        int slot = 0;
+        bool claimed = false;
         // Claims the first free slot and spawns this player's name label there. If every slot is
         // taken, nothing is claimed.
-        while (power == false && num2 < players_ui.Length)
+        while (claimed == false && slot < players_ui.Length)
         {
-            if (players_ui[num2].yes == false)
+            if (players_ui[slot].yes == false)
             {
-                power = true;
-                SetCustomProperties(PhotonNetwork.player, num2);
-                GameObject player = PhotonNetwork.Instantiate(player_text.name, players_ui[num2].gameObject.transform.position, Quaternion.identity, 0);
+                claimed = true;
+                set_spawn(PhotonNetwork.player, slot);
+                GameObject player = PhotonNetwork.Instantiate(player_text.name, players_ui[slot].gameObject.transform.position, Quaternion.identity, 0);
                 player.GetComponent<Text>().text = PhotonNetwork.playerName;
-                players_ui[num2].name_text = player;
+                players_ui[slot].name_text = player;
             }
-            num2++;
+            slot++;
         }
         // Counts only slots flagged for other players. This client's own slot is never flagged.
-        int yyy = 0;
+        int taken = 0;
         for(int i = 0; i < players_ui.Length; i++)
         {
             if(players_ui[i].yes == true)
             {
-                yyy++;
+                taken++;
             }
         }
-        if (yyy >= zapusk)
+        if (taken >= zapusk)
         {
             if (PhotonNetwork.isMasterClient)
             {
