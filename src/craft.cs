@@ -10,7 +10,7 @@ using Random = UnityEngine.Random;
 /// adds or removes parts on the vehicle under "cars"; also loads and saves the layout.
 /// </summary>
 public class craft : MonoBehaviour {
-	 private const int rayconst = 2;
+    private const int ignore_raycast_layer = 2;
 	public Material[] cveta; //Разноцветные блоки
 	public GameObject cars;
 	public int CurrentBlock = 0; //Текущий блок для строительства
@@ -23,7 +23,7 @@ public class craft : MonoBehaviour {
 	public GameObject panel;
 	public GameObject mob;
     public RawImage block_cur;
-    GameObject g;
+    GameObject rot_cube;
     public bool plus; //строительство
     public bool minus; //\_строительство
     public bool plus_minus;
@@ -35,7 +35,7 @@ public class craft : MonoBehaviour {
     koll_block kl;
     int cvet_block; //Цвет текущего блока
     public Toggle[] tg;
-    Toggle[] tt;
+    Toggle[] mode_toggles;
 
     GameObject[] cub;//Превью строительства
     GameObject[] cub1;
@@ -49,8 +49,8 @@ public class craft : MonoBehaviour {
     void Start()
     {
         bm = block_manager.instance;
-        tt = GameObject.Find("Block_stats").GetComponentsInChildren<Toggle>();
-        g = GameObject.Find("rot_cube");
+        mode_toggles = GameObject.Find("Block_stats").GetComponentsInChildren<Toggle>();
+        rot_cube = GameObject.Find("rot_cube");
         // The cub array is sized to the catalogue so index i matches bm.blocks[i]; the first
         // loop's entries are replaced by the preview copies made in the next loop.
         cub = new GameObject[bm.blocks.Count];
@@ -62,19 +62,19 @@ public class craft : MonoBehaviour {
        }
         for (int i =0; i< bm.blocks.Count; i++)
         {
-            GameObject prerej = Instantiate(bm.blocks[i].block_dev, insttt1.transform.position, insttt1.transform.rotation);
+            GameObject preview = Instantiate(bm.blocks[i].block_dev, insttt1.transform.position, insttt1.transform.rotation);
             if (bm.blocks[i].opt != block_manager.OPTIONS.Wheel_upr & 
                 bm.blocks[i].opt != block_manager.OPTIONS.Wheel &
                 bm.blocks[i].opt != block_manager.OPTIONS.Gun_plazma 
                 & bm.blocks[i].opt != block_manager.OPTIONS.Dekor &
                 bm.blocks[i].opt != block_manager.OPTIONS.Hover)
-                prerej.GetComponent<BoxCollider>().enabled = false;
+                preview.GetComponent<BoxCollider>().enabled = false;
             else
-                prerej.layer = 2;
-            prerej.transform.parent = insttt1.transform;
+                preview.layer = ignore_raycast_layer;
+            preview.transform.parent = insttt1.transform;
             // Retagged so the preview is neither hit as a part nor found by SaveBlocks.
-            prerej.tag = "none";
-            cub[i] = prerej;
+            preview.tag = "none";
+            cub[i] = preview;
             cub[i].SetActive(false);
         }
             bl_obichniy = GameObject.Find("Цвета обычный");
@@ -114,13 +114,13 @@ public class craft : MonoBehaviour {
     }
     void Update()
     {
-        // tt[0] wins if both toggles are on, because it is checked second.
-        if (tt[1].isOn)
+        // mode_toggles[0] wins if both toggles are on, because it is checked second.
+        if (mode_toggles[1].isOn)
         {
             but_plus_min.sprite = pluse;
             plus_minus = false;
         }
-        if (tt[0].isOn)
+        if (mode_toggles[0].isOn)
         {
             but_plus_min.sprite = minuse;
             plus_minus = true;
@@ -190,33 +190,33 @@ public class craft : MonoBehaviour {
                 mobvector = new Vector3(0, -1, 0);
             }
             mob.SetActive(true);
-            int curms;
+            int hit_block;
             if (plus_minus)
             {
                 insttt.SetActive(true);
-                g.SetActive(false);
+                rot_cube.SetActive(false);
             }
             else
             {
                 insttt.SetActive(false);
-                g.SetActive(true);
-                g.transform.position = hit.collider.transform.position;
+                rot_cube.SetActive(true);
+                rot_cube.transform.position = hit.collider.transform.position;
             }
             if (!hit.collider.CompareTag("naz"))
             {
-                curms = hit.collider.gameObject.GetComponent<curr>().cur;
+                hit_block = hit.collider.gameObject.GetComponent<curr>().cur;
             }
             else {
-                g.SetActive(false);
+                rot_cube.SetActive(false);
                 // The ground maps to catalogue index 0 so the checks below can still read a kind.
-                curms = 0;
+                hit_block = 0;
             }
             // Nothing may be built on a wheel, hover, gun or decoration.
-            if ((bm.blocks[curms].opt == block_manager.OPTIONS.Hover |
-                bm.blocks[curms].opt == block_manager.OPTIONS.Gun_plazma |
-                bm.blocks[curms].opt == block_manager.OPTIONS.Wheel |
-                bm.blocks[curms].opt == block_manager.OPTIONS.Wheel_upr |
-                bm.blocks[curms].opt == block_manager.OPTIONS.Dekor) & plus_minus)
+            if ((bm.blocks[hit_block].opt == block_manager.OPTIONS.Hover |
+                bm.blocks[hit_block].opt == block_manager.OPTIONS.Gun_plazma |
+                bm.blocks[hit_block].opt == block_manager.OPTIONS.Wheel |
+                bm.blocks[hit_block].opt == block_manager.OPTIONS.Wheel_upr |
+                bm.blocks[hit_block].opt == block_manager.OPTIONS.Dekor) & plus_minus)
             {
                 insttt.SetActive(false);
                 mob.SetActive(false);
@@ -268,11 +268,11 @@ public class craft : MonoBehaviour {
             }
             if (plus)
             {
-                GameObject a1 = Instantiate(bm.blocks[CurrentBlock].block_dev, normvector, insttt1.transform.rotation);
+                GameObject part = Instantiate(bm.blocks[CurrentBlock].block_dev, normvector, insttt1.transform.rotation);
                 if (bm.blocks[CurrentBlock].opt == block_manager.OPTIONS.Block_cvet)
                 {
-                    a1.GetComponent<Renderer>().material = cveta[cvet_block];
-                    a1.GetComponent<curr>().cvet = cvet_block;
+                    part.GetComponent<Renderer>().material = cveta[cvet_block];
+                    part.GetComponent<curr>().cvet = cvet_block;
                 }
                 if (bm.blocks[CurrentBlock].opt == block_manager.OPTIONS.Gun_plazma |
                         bm.blocks[CurrentBlock].opt == block_manager.OPTIONS.Dekor |
@@ -281,13 +281,13 @@ public class craft : MonoBehaviour {
                         bm.blocks[CurrentBlock].opt == block_manager.OPTIONS.Wheel_upr)
                 {
                     Debug.Log("dsfd");
-                    a1.GetComponent<ExampleClass>().eneb();
+                    part.GetComponent<ExampleClass>().eneb();
                 }
-                a1.transform.parent = cars.transform;
+                part.transform.parent = cars.transform;
                 if(posadka)
                     cars.transform.position += new Vector3(0, 0.5f, 0)
                         ;
-                a1.GetComponent<curr>().cur = CurrentBlock;
+                part.GetComponent<curr>().cur = CurrentBlock;
                 kl.update_infa();
                 // Both flags are cleared so one press places or removes only one part.
                 plus = false;
@@ -309,7 +309,7 @@ public class craft : MonoBehaviour {
         else {
             insttt.SetActive(false);
             mob.SetActive(false);
-            g.SetActive(false);
+            rot_cube.SetActive(false);
         }
         if (Input.GetAxis("Mouse ScrollWheel") < 0) // back
         {
@@ -360,22 +360,22 @@ public class craft : MonoBehaviour {
             Vector3 pos = new Vector3(float.Parse(props[0]), float.Parse(props[1]), float.Parse(props[2]));
             CurrentBlock = int.Parse(props[3]);
             Vector3 rot = new Vector3(float.Parse(props[4]), float.Parse(props[5]), float.Parse(props[6]));
-            GameObject l = Instantiate(bm.blocks[CurrentBlock].block_dev, pos, Quaternion.Euler(rot));
+            GameObject part = Instantiate(bm.blocks[CurrentBlock].block_dev, pos, Quaternion.Euler(rot));
             if (bm.blocks[CurrentBlock].opt == block_manager.OPTIONS.Block_cvet)
             {
-                l.GetComponent<Renderer>().material = cveta[int.Parse(props[7])];
-                l.GetComponent<curr>().cvet = int.Parse(props[7]);
+                part.GetComponent<Renderer>().material = cveta[int.Parse(props[7])];
+                part.GetComponent<curr>().cvet = int.Parse(props[7]);
             }
-            l.GetComponent<curr>().cur = int.Parse(props[3]);
+            part.GetComponent<curr>().cur = int.Parse(props[3]);
             if (bm.blocks[CurrentBlock].opt == block_manager.OPTIONS.Gun_plazma |
                 bm.blocks[CurrentBlock].opt == block_manager.OPTIONS.Dekor |
                 bm.blocks[CurrentBlock].opt == block_manager.OPTIONS.Hover |
                 bm.blocks[CurrentBlock].opt == block_manager.OPTIONS.Wheel_upr |
                 bm.blocks[CurrentBlock].opt == block_manager.OPTIONS.Wheel)
             {
-                l.GetComponent<ExampleClass>().eneb();
+                part.GetComponent<ExampleClass>().eneb();
             }
-            l.transform.parent = cars.transform;
+            part.transform.parent = cars.transform;
         }
         // Loading moves CurrentBlock to the last loaded index; only rot is reset here.
         rot = 0;
@@ -396,8 +396,8 @@ public class craft : MonoBehaviour {
             var rot = block.transform.rotation.eulerAngles;
             saveStr += string.Format("{0}#{1}#{2}#{3}#{4}#{5}#{6}#{7};", (float)System.Math.Round(pos.x, 2), (float)System.Math.Round(pos.y, 2), (float)System.Math.Round(pos.z, 2), block.GetComponent<curr>().cur, (float)System.Math.Round(rot.x, 2), (float)System.Math.Round(rot.y, 2), (float)System.Math.Round(rot.z, 2), block.GetComponent<curr>().cvet);
         }
-        drugoe tt = GameObject.Find("Drugoe").GetComponent<drugoe>();
-        tt.load.SetActive(true);
+        drugoe panels = GameObject.Find("Drugoe").GetComponent<drugoe>();
+        panels.load.SetActive(true);
         // The cloud is updated only when the layout changed; the local copy is written only after
         // the cloud accepts it, so a failure leaves both unchanged.
         if (ObscuredPrefs.GetString("blocks") != saveStr)
@@ -420,9 +420,9 @@ public class craft : MonoBehaviour {
               },
              error =>
              {
-                 tt.load.SetActive(false);
-                 tt.erroe.SetActive(true);
-                 tt.erMes.text = error.ErrorMessage;
+                 panels.load.SetActive(false);
+                 panels.erroe.SetActive(true);
+                 panels.erMes.text = error.ErrorMessage;
                  Debug.Log(error.ErrorMessage);
              }
              );
