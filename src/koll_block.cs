@@ -215,24 +215,24 @@ public class koll_block : MonoBehaviour {
         };
 
 
-        PlayFabClientAPI.StartPurchase(request, vcResult =>
+        PlayFabClientAPI.StartPurchase(request, startResult =>
         {
             // Reads the first payment option, so the reply needs at least one.
-            Debug.Log(vcResult.PaymentOptions[0].ProviderName);
+            Debug.Log(startResult.PaymentOptions[0].ProviderName);
 
-            var ConfirmPurchaseRequest = new ConfirmPurchaseRequest
+            var confirmRequest = new ConfirmPurchaseRequest
             {
-                OrderId = vcResult.OrderId
+                OrderId = startResult.OrderId
 
             };
-            PlayFabClientAPI.ConfirmPurchase(ConfirmPurchaseRequest, Result =>
+            PlayFabClientAPI.ConfirmPurchase(confirmRequest, confirmResult =>
             {
                 Debug.Log("dfd");
 
 
-            }, errorconfim =>
+            }, errorConfirm =>
             {
-                Debug.Log(errorconfim.ErrorMessage);
+                Debug.Log(errorConfirm.ErrorMessage);
             });
         }, errorStart =>
         {

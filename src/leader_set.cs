@@ -29,9 +29,9 @@ public class leader_set : MonoBehaviour
             StatisticNames = new List<string> { "Kills" },
         };
 
-        PlayFabClientAPI.GetPlayerStatistics(request, vcResult =>
+        PlayFabClientAPI.GetPlayerStatistics(request, result =>
         {
-            foreach (var eachStat in vcResult.Statistics)
+            foreach (var eachStat in result.Statistics)
             {
                 Player_info.name.text = eachStat.StatisticName;
                 Player_info.value.text = string.Empty + eachStat.Value;
@@ -61,28 +61,28 @@ public class leader_set : MonoBehaviour
         }
         // Only the first 20 positions are requested, starting at the top.
         var leaderboardRequest = new GetLeaderboardRequest { StartPosition = 0, MaxResultsCount = 20, StatisticName = "Kills" };
-        PlayFabClientAPI.GetLeaderboard(leaderboardRequest, vcResult =>
+        PlayFabClientAPI.GetLeaderboard(leaderboardRequest, result =>
         {
             // The loading object is hidden only on success. On failure it stays visible and its
             // Text shows the error, so it needs a Text component.
             load.SetActive(false);
 
-            foreach (var eachEntry in vcResult.Leaderboard)
+            foreach (var eachEntry in result.Leaderboard)
             {
                 Debug.Log("  " + eachEntry.DisplayName + " == " + eachEntry.StatValue);
 
 
-                GameObject item2 = Instantiate(items);
-                item2.transform.parent = list;
-                item2.transform.localScale = new Vector3(1, 1, 1);
-                Leader_info level_info = item2.GetComponent<Leader_info>();
+                GameObject row = Instantiate(items);
+                row.transform.parent = list;
+                row.transform.localScale = new Vector3(1, 1, 1);
+                Leader_info row_info = row.GetComponent<Leader_info>();
 
                 // The player's own row is found by comparing against the id saved under
                 // "PlayFabId", and is shown in green.
                 if (eachEntry.PlayFabId == ObscuredPrefs.GetString("PlayFabId"))
-                    level_info.name.color = Color.green;
-                level_info.name.text = eachEntry.DisplayName;
-                level_info.value.text = string.Empty + eachEntry.StatValue;
+                    row_info.name.color = Color.green;
+                row_info.name.text = eachEntry.DisplayName;
+                row_info.value.text = string.Empty + eachEntry.StatValue;
             }
         }, error => {
             load.GetComponent<Text>().text = error.ErrorMessage;
