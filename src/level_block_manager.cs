@@ -186,21 +186,21 @@ public class level_block_manager : MonoBehaviour
             result.InfoResultPayload.UserVirtualCurrency.TryGetValue("TP", out balans);
             UserDataRecord tek_block;
             result.InfoResultPayload.UserData.TryGetValue(Type_block[type_num].Type_block, out tek_block);
-            int map;
+            int level;
             if (tek_block != null)
             {
                 Type_block[type_num].tek_lvl = int.Parse(tek_block.Value);
                 bm.blocks_lvl[type_num].lvl = int.Parse(tek_block.Value);
-                map = int.Parse(tek_block.Value);
+                level = int.Parse(tek_block.Value);
                 lvl_up();
             }
             else
             {
                 Type_block[type_num].tek_lvl = 0;
                 bm.blocks_lvl[type_num].lvl = 0;
-                map = 0;
+                level = 0;
             }
-            prokach(balans, map, Type_block[type_num].Type_block, "TP", type_num);
+            prokach(balans, level, Type_block[type_num].Type_block, "TP", type_num);
         }, error => { // Error handling
             Debug.Log(error.ErrorMessage);
             loading.SetActive(false);

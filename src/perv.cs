@@ -45,7 +45,7 @@ public class perv : MonoBehaviour {
 
 
     }
-    void prise(LoginResult a)
+    void prise(LoginResult login)
     {
         status.text = "Item get...";
         block_manager bm = block_manager.instance;
@@ -58,19 +58,19 @@ public class perv : MonoBehaviour {
 
                 // Ids look like "block_3". The index is checked against the block count, so extra
                 // catalog entries are skipped. A non-numeric second part makes int.Parse throw.
-                string[] items = i.ItemId.Split(new char[] { '_' }, System.StringSplitOptions.RemoveEmptyEntries);
-                if (items[0] == "block")
+                string[] id_parts = i.ItemId.Split(new char[] { '_' }, System.StringSplitOptions.RemoveEmptyEntries);
+                if (id_parts[0] == "block")
                 {
-                    if (bm.blocks.Count > int.Parse(items[1]))
-                        bm.blocks[int.Parse(items[1])].prise = (int)i.VirtualCurrencyPrices["VC"];
+                    if (bm.blocks.Count > int.Parse(id_parts[1]))
+                        bm.blocks[int.Parse(id_parts[1])].prise = (int)i.VirtualCurrencyPrices["VC"];
                 }
 
             }
             // Only continues once the catalog has arrived.
-            GetDataFromPlayfab(a);
+            GetDataFromPlayfab(login);
         }, error => { Debug.Log(error.ErrorMessage); StartCoroutine(wait(error.ErrorMessage)); });
     }
-    private void GetDataFromPlay()
+    private void open_name_panel()
     {
         status.text = string.Empty;
         g.SetActive(true);
@@ -93,7 +93,7 @@ public class perv : MonoBehaviour {
             {
                 Debug.Log("No user data available");
                 ObscuredPrefs.SetString("blocks", string.Empty);
-                GetDataFromPlay();
+                open_name_panel();
             }
             else
             {
@@ -176,9 +176,9 @@ public class perv : MonoBehaviour {
                 }
                 foreach (ItemInstance item in result.Inventory)
                 {
-                    string[] item_1 = item.ItemId.Split(new char[] { '_' }, System.StringSplitOptions.RemoveEmptyEntries);
+                    string[] id_parts = item.ItemId.Split(new char[] { '_' }, System.StringSplitOptions.RemoveEmptyEntries);
                     // Every inventory id needs an underscore and an index after it.
-                    ObscuredPrefs.SetInt("block_c" + item_1[1], ObscuredPrefs.GetInt("block_c" + item_1[1]) + (int)item.RemainingUses);
+                    ObscuredPrefs.SetInt("block_c" + id_parts[1], ObscuredPrefs.GetInt("block_c" + id_parts[1]) + (int)item.RemainingUses);
 
                 }
                 // Both the VC and TP currencies must be in the reply.

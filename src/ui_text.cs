@@ -6,26 +6,26 @@ using UnityEngine.UI;
 /// </summary>
 public class ui_text : MonoBehaviour {
     public int num;
-    PhotonView pp;
+    PhotonView view;
 	// Use this for initialization
 	void Start () {
-        pp = GetComponent<PhotonView>();
-        object spawn = pp.owner.customProperties["spawn"];
+        view = GetComponent<PhotonView>();
+        object spawn = view.owner.customProperties["spawn"];
         // An owner with no int "spawn" value has no slot, so the label is left where it spawned.
         if (!(spawn is int))
             return;
         num = (int)spawn;
         if (Application.loadedLevelName == "MatchMaking")
             {
-            MatchMaking mt = GameObject.Find("MatchMaking").GetComponent<MatchMaking>();
+            MatchMaking mm = GameObject.Find("MatchMaking").GetComponent<MatchMaking>();
             // Slot numbers outside players_ui are ignored.
-            if (num < 0 || num >= mt.players_ui.Length)
+            if (num < 0 || num >= mm.players_ui.Length)
                 return;
-            gameObject.transform.position = mt.players_ui[num].gameObject.transform.position;
-            gameObject.transform.parent = mt.players_ui[num].gameObject.transform;
-            gameObject.GetComponent<Text>().text = pp.owner.NickName;
+            gameObject.transform.position = mm.players_ui[num].gameObject.transform.position;
+            gameObject.transform.parent = mm.players_ui[num].gameObject.transform;
+            gameObject.GetComponent<Text>().text = view.owner.NickName;
             // Only the owner sets the team, because SetTeam writes the local player's properties.
-            if (pp.isMine)
+            if (view.isMine)
             {
                 // Slots 0, 2 and 4 are blue, and every other slot is red.
                 if (num == 0 | num == 2 | num == 4)
