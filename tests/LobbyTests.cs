@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 using static OnScreen;
 
-/// <summary>Jobs 14, 15, 18 and 21 to 27: the menu, the lobby and a map, run through the example.</summary>
+/// <summary>The menu, the lobby and a map, run through the example.</summary>
 public class LobbyTests
 {
 

@@ -9,7 +9,7 @@ using static OnScreen;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Jobs 1 to 5: the start scene, run through the example as a player would.</summary>
+/// <summary>The start scene, run through the example as a player would.</summary>
 public class StartTests
 {
 

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 using Xunit;
 using static OnScreen;
 
-/// <summary>Jobs 6 to 13, 16, 17, 19 and 20: the workshop scene "DevMap", run through the example.</summary>
+/// <summary>The workshop scene "DevMap", run through the example.</summary>
 public class WorkshopTests
 {
     static string[] Parts => GameObject.FindGameObjectsWithTag("Block").Select(g => g.transform.position.ToString()).OrderBy(p => p).ToArray();
