@@ -18,13 +18,13 @@ public class block_manager : MonoBehaviour {
     [System.Serializable]
     public class howData
     {
-        [HeaderAttribute("Основное")]
+        [Header("Основное")]
         public string block_name;
         public int prise;
         public bool vip;
-        [HeaderAttribute("Тип блока")]
+        [Header("Тип блока")]
         public OPTIONS opt;
-        [HeaderAttribute("Префаб игра/постройка")]
+        [Header("Префаб игра/постройка")]
         public GameObject block_game;
         public GameObject block_dev;
         public int new_block;
@@ -34,7 +34,7 @@ public class block_manager : MonoBehaviour {
     [System.Serializable]
     public class block_lvl
     {
-        [HeaderAttribute("Основное")]
+        [Header("Основное")]
         public string block_type;
         public int lvl;
     }
